@@ -71,6 +71,66 @@ namespace Tests
         }
 
         [Fact]
+        public void Sibpair_reports_each_stretch_the_families_share()
+        {
+            // families F1 and F2 share SNPs 40-100 and 180-240; F3 shares nothing
+            string[] fid = { "F1", "F1", "F2", "F2", "F3", "F3" };
+            string[] iid = { "F1_0", "F1_1", "F2_0", "F2_1", "F3_0", "F3_1" };
+            int[] both = { 40, 100, 180, 240 };
+            Data.Write(Dir, fid, iid, new[] { both, both, both, both, new int[0], new int[0] });
+            Data.Run("-sibpair", "-cut_pattern", "NUM", "-single_cutoff", "20", "-pairwise_cutoff", "10", "-Num_cutoff", "1");
+
+            string[][] rows = Rows("Sibpair_result.txt");
+            int[] starts = rows.Select(r => int.Parse(r[4].Substring(2))).OrderBy(n => n).ToArray();
+            Assert.Equal(2, starts.Length);
+            Assert.InRange(starts[0], 35, 45);
+            Assert.InRange(starts[1], 175, 185);
+            foreach (string[] r in rows)
+            {
+                Assert.Equal("(F1 F1_0)(F1 F1_1)(F2 F2_0)(F2 F2_1)", r[8]);
+                Assert.True(double.Parse(r[6]) > 1);
+            }
+        }
+
+        [Fact]
+        public void Multiple_compares_the_last_patient_too()
+        {
+            WriteStretch(0, 5);
+            Data.Run("-multiple", "-cut_pattern", "NUM", "-single_cutoff", "20", "-pairwise_cutoff", "10", "-Num_cutoff", "1");
+
+            Assert.Equal("(P0 P0)(P5 P5)", Rows("Multi_result.txt")[0][8]);
+        }
+
+        [Fact]
+        public void CM_cut_pattern_finds_what_MB_finds_on_a_map_that_grows_with_the_position()
+        {
+            WriteStretch(0, 1, 2, 3);
+            Data.Run("-single", "-cut_pattern", "MB", "-single_cutoff", "0.2");
+            string byMB = File.ReadAllText(Path.Combine(Dir, "Single_result.txt"));
+            Data.Run("-single", "-cut_pattern", "cM", "-single_cutoff", "0.2");
+
+            Assert.Equal(new[] { "P0", "P1", "P2", "P3" }, Rows("Single_result.txt").Select(r => r[2]).OrderBy(s => s));
+            Assert.Equal(byMB, File.ReadAllText(Path.Combine(Dir, "Single_result.txt")));
+        }
+
+        [Fact]
+        public void File_option_reads_and_writes_that_files_folder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "hrra-" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                Data.Write(folder, Patients, Patients, Patients.Select(p => new[] { 100, 170 }).ToArray());
+                Data.Run("-file", Path.Combine(folder, "chr1.raw"), "-single", "-cut_pattern", "NUM", "-single_cutoff", "20");
+
+                Assert.NotEmpty(File.ReadAllLines(Path.Combine(folder, "Single_result.txt")).Skip(1));
+                Assert.True(File.Exists(Path.Combine(folder, "Graph.txt")));
+                Assert.False(File.Exists(Path.Combine(Dir, "Single_result.txt")));
+            }
+            finally { Directory.Delete(folder, true); }
+        }
+
+        [Fact]
         public void EM_estimates_the_haplotype_frequencies_of_the_controls()
         {
             // SNP 0 and 1: two AB/AB, one ab/ab, one Ab/Ab, one AB/Ab

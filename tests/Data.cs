@@ -5,8 +5,8 @@ using System.Text;
 
 namespace Tests
 {
-    // Writes a small chr1.raw / chr1.map pair: 40 controls, each with one homozygous stretch of its own,
-    // then the patients; every stretch a patient carries holds the same genotypes in all its carriers.
+    // Writes a small chr1.raw / chr1.map pair: 40 controls, each with one homozygous stretch of its own
+    // and the first three with one more that they share, then the patients; every stretch a patient carries holds the same genotypes in all its carriers.
     static class Data
     {
         public const int SNPs = 300;
@@ -17,6 +17,7 @@ namespace Tests
             double[] freq = new double[SNPs];
             for (int s = 0; s < SNPs; s++) freq[s] = 0.2 + 0.3 * ra.NextDouble();
             int[] shared = Haplotype(ra, freq);
+            int[] common = Haplotype(ra, freq);
             StringBuilder raw = new StringBuilder("FID IID PAT MAT SEX PHENOTYPE");
             for (int s = 0; s < SNPs; s++) raw.Append(" rs" + s + "_A");
             raw.Append('\n');
@@ -25,6 +26,7 @@ namespace Tests
                 int[] g = Person(ra, freq);
                 int length = ra.Next(22, 46), start = ra.Next(0, SNPs - length - 1);
                 Array.Copy(Haplotype(ra, freq), start, g, start, length + 1);
+                if (c < 3) Array.Copy(common, 250, g, 250, 40);
                 raw.Append("C" + c + " C" + c + " 0 0 1 1 " + string.Join(" ", g) + "\n");
             }
             for (int p = 0; p < fid.Length; p++)

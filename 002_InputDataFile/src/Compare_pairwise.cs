@@ -227,7 +227,7 @@ namespace InputDataFile
               }
               for (int i = 0; i < tt.GetUpperBound(0); i++)
               {
-                  for (int j = i + temp; j < tt.GetUpperBound(0); j++)
+                  for (int j = i + temp; j <= tt.GetUpperBound(0); j++)
                   {
                       for (int n = 0; n < Extend[i].Count - 1; n = n + 2)
                       {

@@ -78,7 +78,7 @@ namespace InputDataFile
 
                         if (args[i] == "-cut_pattern")
                         {
-                            ccat = args[i + 1].ToUpper();
+                            ccat = args[i + 1].ToUpper().Replace("CM", "cM");
                         }
 
                         if (args[i] == "-error")
@@ -153,7 +153,7 @@ namespace InputDataFile
                     }
                     Console.WriteLine("Analysis start...");
                     Console.WriteLine("Please wait...");
-                    path = AppDomain.CurrentDomain.BaseDirectory;
+                    path = rawpath == null ? AppDomain.CurrentDomain.BaseDirectory : Path.GetDirectoryName(Path.GetFullPath(rawpath)) + Path.DirectorySeparatorChar;
                     string[] sFile = Directory.GetFiles(path, "*.map");
                     for (int i = 0; i <= sFile.GetUpperBound(0); i++)
                     {
@@ -717,14 +717,14 @@ namespace InputDataFile
 
                         if (flags == false)
                         {
-                            if (((shareInfo)cc[ss]).start_one[0] >= ((shareInfo)cc[tp]).start_one[0] && ((shareInfo)cc[ss]).startend[1] <= ((shareInfo)cc[tp]).startend[1])
+                            if (((shareInfo)cc[ss]).startend[0] >= ((shareInfo)cc[tp]).startend[0] && ((shareInfo)cc[ss]).startend[1] <= ((shareInfo)cc[tp]).startend[1])
                             {
                                 cc.RemoveAt(ss);
                                 alludod.RemoveAt(ss);
                                 ss--;
                                 break;
                             }
-                            if (((shareInfo)cc[ss]).start_one[0] <= ((shareInfo)cc[tp]).start_one[0] && ((shareInfo)cc[ss]).startend[1] >= ((shareInfo)cc[tp]).startend[1])
+                            if (((shareInfo)cc[ss]).startend[0] <= ((shareInfo)cc[tp]).startend[0] && ((shareInfo)cc[ss]).startend[1] >= ((shareInfo)cc[tp]).startend[1])
                             {
                                 cc.RemoveAt(tp);
                                 alludod.RemoveAt(tp);

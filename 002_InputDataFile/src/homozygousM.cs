@@ -562,7 +562,7 @@ namespace InputDataFile
                 ArrayList tp = new ArrayList();
                 if (process_pattern == "-sibpair")
                 {
-                    for (int j = 0; j < num; j += 2)
+                    for (int j = 0; j + 1 < num; j += 2)
                     {
                         if ((double)((shareInfo)finalinfo[i]).AParameter[j] > (double)((shareInfo)finalinfo[i]).AParameter[j + 1])
                         {
