@@ -73,11 +73,11 @@ namespace Tests
         [Fact]
         public void Sibpair_reports_each_stretch_the_families_share()
         {
-            // families F1 and F2 share SNPs 40-100 and 180-240; F3 shares nothing
-            string[] fid = { "F1", "F1", "F2", "F2", "F3", "F3" };
-            string[] iid = { "F1_0", "F1_1", "F2_0", "F2_1", "F3_0", "F3_1" };
+            // families F1 and F2 share SNPs 40-100 and 180-240; F3 shares nothing; no family's sibs are listed together
+            string[] fid = { "F1", "F2", "F1", "F3", "F2", "F3" };
+            string[] iid = { "F1_0", "F2_0", "F1_1", "F3_0", "F2_1", "F3_1" };
             int[] both = { 40, 100, 180, 240 };
-            Data.Write(Dir, fid, iid, new[] { both, both, both, both, new int[0], new int[0] });
+            Data.Write(Dir, fid, iid, new[] { both, both, both, new int[0], both, new int[0] });
             Data.Run("-sibpair", "-cut_pattern", "NUM", "-single_cutoff", "20", "-pairwise_cutoff", "10", "-Num_cutoff", "1");
 
             string[][] rows = Rows("Sibpair_result.txt");

@@ -122,6 +122,7 @@ namespace InputDataFile
                
 
                 ArrayList peocase = new ArrayList();
+                ArrayList names = new ArrayList(); //peoname in the order of caseData
                 int h1 = 0, h2, h3 = 0; ;
                 for (h1 = 0; h1 <= caseData_temp.GetUpperBound(0); h1++)
                 {
@@ -131,6 +132,7 @@ namespace InputDataFile
                         {
                             caseData[h3, j] = caseData_temp[h1, j];
                         }
+                        names.AddRange(peoname.GetRange(2 * h1, 2));
                         h3++;
                     }
                     else continue;
@@ -142,12 +144,14 @@ namespace InputDataFile
                             {
                                 caseData[h3, j] = caseData_temp[h2, j];
                             }
+                            names.AddRange(peoname.GetRange(2 * h2, 2));
                             h3++;
                             peocase.Add(h2);
                             break;
                         }
                     }
                 }
+                peoname = names;
 
                 ////////////////////计算入组人里特定SNP的稀有突变等位基因概率
                 int q;
