@@ -58,6 +58,31 @@ namespace Tests
         }
 
         [Fact]
+        public void Single_leaves_out_unknown_phenotypes_blank_map_lines_and_patients_without_heterozygotes()
+        {
+            // P5 is homozygous at every SNP; a person of unknown phenotype (-9) and a blank map line end the files
+            int[] stretch = { 100, 170 };
+            Data.Write(Dir, Patients, Patients, new[] { stretch, stretch, stretch, stretch, new int[0], new[] { 0, Data.SNPs - 1 } });
+            File.AppendAllText(Path.Combine(Dir, "chr1.raw"), "U U 0 0 1 -9 " + string.Join(" ", Enumerable.Repeat("2", Data.SNPs)) + "\n");
+            File.AppendAllText(Path.Combine(Dir, "chr1.map"), "\n");
+            Data.Run("-single", "-cut_pattern", "NUM", "-single_cutoff", "20");
+
+            string[][] rows = Rows("Single_result.txt");
+            Assert.Equal(new[] { "P0", "P1", "P2", "P3" }, rows.Take(4).Select(r => r[2]).OrderBy(s => s));
+            Assert.DoesNotContain(rows, r => r[2] == "P5" || r[2] == "U");
+        }
+
+        [Fact]
+        public void Single_stops_when_no_control_region_passes_the_cutoff()
+        {
+            WriteStretch(0, 1, 2, 3);
+            string printed = Data.Run("-single", "-cut_pattern", "NUM", "-single_cutoff", "60");
+
+            Assert.Contains("please reduce it and try again", printed);
+            Assert.False(File.Exists(Path.Combine(Dir, "Single_result.txt")));
+        }
+
+        [Fact]
         public void Multiple_groups_the_carriers()
         {
             WriteStretch(0, 1, 2, 3);
@@ -68,6 +93,38 @@ namespace Tests
             Assert.Equal("4", first[7]);
             Assert.Equal("(P0 P0)(P1 P1)(P2 P2)(P3 P3)", first[8]);
             Assert.True(double.Parse(first[6]) > 1);
+        }
+
+        [Fact]
+        public void Multiple_reports_a_group_once_and_scores_it_alike_when_a_larger_group_is_left_out()
+        {
+            // P0-P3 share SNPs 200-260, P3-P5 100-170; -Num_cutoff 0.5 leaves out the groups of more than three of the six
+            int[] first = { 100, 170 }, second = { 200, 260 };
+            Data.Write(Dir, Patients, Patients, new[] { second, second, second, new[] { 100, 170, 200, 260 }, first, first });
+            Func<string, string[][]> run = numCutoff =>
+            {
+                Data.Run("-multiple", "-cut_pattern", "NUM", "-single_cutoff", "20", "-pairwise_cutoff", "10", "-Num_cutoff", numCutoff);
+                return Rows("Multi_result.txt");
+            };
+            string[][] rows = run("1");
+            string[] all = rows.Single(r => r[8] == "(P3 P3)(P4 P4)(P5 P5)");
+            string[][] upToThree = run("0.5");
+
+            // a pair of the group over the same SNPs is no finding of its own
+            Assert.DoesNotContain(rows, r => r[7] == "2" && r[4] == all[4] && r[5] == all[5]);
+            Assert.DoesNotContain(upToThree, r => r[7] == "4");
+            Assert.Equal(all[6], upToThree.Single(r => r[8] == "(P3 P3)(P4 P4)(P5 P5)")[6]);
+        }
+
+        [Fact]
+        public void Multiple_simulation_draws_from_every_control()
+        {
+            // six patients and six controls, whose regions outnumber the one round of simulation: it has to draw all six controls
+            int[] stretch = { 100, 170 };
+            Data.Write(Dir, Patients, Patients, new[] { stretch, stretch, stretch, stretch, new int[0], new int[0] }, 6);
+            Data.Run("-multiple", "-cut_pattern", "NUM", "-single_cutoff", "20", "-pairwise_cutoff", "10", "-Num_cutoff", "1", "-Nsim", "1");
+
+            Assert.StartsWith("Rank", File.ReadAllText(Path.Combine(Dir, "Multi_result.txt")));
         }
 
         [Fact]
@@ -90,6 +147,49 @@ namespace Tests
                 Assert.Equal("(F1 F1_0)(F1 F1_1)(F2 F2_0)(F2 F2_1)", r[8]);
                 Assert.True(double.Parse(r[6]) > 1);
             }
+        }
+
+        [Fact]
+        public void Sibpair_scores_each_family_by_its_sib_of_the_longer_stretch()
+        {
+            // S carries SNPs 60-100 and L 20-100, with the same genotypes wherever they stand; F3 carries nothing
+            string[] fid = { "F1", "F1", "F2", "F2", "F3", "F3" };
+            string[] iid = { "F1_0", "F1_1", "F2_0", "F2_1", "F3_0", "F3_1" };
+            Func<string, double> score = sibs =>
+            {
+                Data.Write(Dir, fid, iid, new[] { new[] { 60, 100 }, new[] { 20, 100 }, new int[0], new int[0], new int[0], new int[0] });
+                string raw = Path.Combine(Dir, "chr1.raw");
+                string[] lines = File.ReadAllLines(raw);
+                string[] genotypes = lines.Skip(41).Take(2).Select(l => string.Join(" ", l.Split(' ').Skip(6))).ToArray();
+                for (int p = 0; p < 4; p++)
+                    lines[41 + p] = fid[p] + " " + iid[p] + " 0 0 1 2 " + genotypes[sibs[p] == 'S' ? 0 : 1];
+                File.WriteAllLines(raw, lines);
+                Data.Run("-sibpair", "-cut_pattern", "NUM", "-single_cutoff", "20", "-pairwise_cutoff", "10", "-Num_cutoff", "1");
+                return double.Parse(Rows("Sibpair_result.txt").Single(r => r[7] == "4")[6]);
+            };
+
+            // families (S, L) and (S, L) count L twice; (L, L) and (S, S) count L and S
+            Assert.True(score("SLSL") > score("LLSS") + 1);
+        }
+
+        [Fact]
+        public void Sibpair_scores_a_region_alike_when_a_larger_group_is_left_out()
+        {
+            // F1-F3 share SNPs 180-240, F3-F4 40-100; -Num_cutoff 0.5 leaves out the groups of more than four of the eight
+            string[] fid = { "F1", "F1", "F2", "F2", "F3", "F3", "F4", "F4" };
+            string[] iid = fid.Select((f, i) => f + "_" + i % 2).ToArray();
+            int[] first = { 40, 100 }, both = { 40, 100, 180, 240 }, second = { 180, 240 };
+            Data.Write(Dir, fid, iid, new[] { second, second, second, second, both, both, first, first });
+            Func<string, string[][]> run = numCutoff =>
+            {
+                Data.Run("-sibpair", "-cut_pattern", "NUM", "-single_cutoff", "20", "-pairwise_cutoff", "10", "-Num_cutoff", numCutoff);
+                return Rows("Sibpair_result.txt");
+            };
+            string[] all = run("1").Single(r => r[8] == "(F3 F3_0)(F3 F3_1)(F4 F4_0)(F4 F4_1)");
+            string[][] upToFour = run("0.5");
+
+            Assert.DoesNotContain(upToFour, r => r[7] == "6");
+            Assert.Equal(all[6], upToFour.Single(r => r[8] == "(F3 F3_0)(F3 F3_1)(F4 F4_0)(F4 F4_1)")[6]);
         }
 
         [Fact]
@@ -167,10 +267,10 @@ namespace Tests
         [Fact]
         public void Error_rate_turns_a_lone_heterozygote_homozygous()
         {
-            int[,] real = new int[3, 30];
+            int[,] real = new int[4, 30];
             foreach (int[] het in new[] { new[] { 0, 1 }, new[] { 0, 2 }, new[] { 0, 15 }, new[] { 0, 28 }, new[] { 0, 29 },
                                           new[] { 1, 2 }, new[] { 1, 15 }, new[] { 1, 16 },
-                                          new[] { 2, 1 }, new[] { 2, 2 }, new[] { 2, 20 } })
+                                          new[] { 2, 1 }, new[] { 2, 2 }, new[] { 2, 20 }, new[] { 3, 15 } })
                 real[het[0], het[1]] = 1;
 
             new Errorate().Iserror(6, real);
@@ -179,6 +279,8 @@ namespace Tests
             Assert.Equal(new[] { 1, 2, 28, 29 }, Enumerable.Range(0, 30).Where(j => real[0, j] == 1));
             Assert.Equal(new[] { 15, 16 }, Enumerable.Range(0, 30).Where(j => real[1, j] == 1));
             Assert.Equal(new[] { 1, 2 }, Enumerable.Range(0, 30).Where(j => real[2, j] == 1));
+            // the only one in its row has no neighbour to be judged by: kept
+            Assert.Equal(new[] { 15 }, Enumerable.Range(0, 30).Where(j => real[3, j] == 1));
         }
 
         [Fact]
@@ -200,6 +302,127 @@ namespace Tests
             homozygousI hh = new homozygousI();
             hh.search(x, 0, tt, 1, mm, "MB", 500000);
             Assert.Equal(new object[] { 0, 2, 15, 24 }, hh.Extend[0].ToArray());
+        }
+
+        [Fact]
+        public void A_stretch_that_ends_the_row_counts_each_of_its_SNPs()
+        {
+            // row 0: heterozygotes at SNP 3 and 25, so 0-2 holds 3 SNPs, 4-24 21 and 26-29 4; rows 1 and 2: no heterozygote at all
+            int[,] tt = new int[3, 30];
+            tt[0, 3] = tt[0, 25] = 1;
+            tt[0, 10] = 2;
+            Inputdata x = new Inputdata();
+            x.Tem = 36;
+            x.caseData = tt;
+
+            homozygousI hh = new homozygousI();
+            hh.search(x, 0, tt, 1, null, "NUM", 3);
+            Assert.Equal(new object[] { 4, 24, 26, 29 }, hh.Extend[0].ToArray());
+            hh.search(x, 1, tt, 1, null, "NUM", 3);
+            Assert.Empty(hh.Extend[1]);
+
+            Compare_pairwise pairs = new Compare_pairwise();
+            pairs.search(x, tt, 3, 3, "-multiple", 1, "NUM", null);
+            Assert.Equal(new object[] { 4, 24, 26, 29 }, pairs.Extend[0].ToArray());
+            Compair_hetero hetero = new Compair_hetero();
+            hetero.search(x, tt, 3, 3, "-multiple", 1, "NUM", null);
+            Assert.Equal(new object[] { 4, 24, 26, 29 }, hetero.Extend[0].ToArray());
+        }
+
+        [Fact]
+        public void Compair_hetero_pairs_the_last_individual_too()
+        {
+            // rows 0 and 2 are homozygous from SNP 4 to 24, row 1 is heterozygous at every other SNP
+            int[,] tt = new int[3, 30];
+            for (int s = 0; s < 30; s += 2) tt[1, s] = 1;
+            tt[0, 3] = tt[0, 25] = tt[2, 3] = tt[2, 25] = 1;
+            tt[0, 10] = tt[2, 10] = 2;
+            Inputdata x = new Inputdata();
+            x.caseData = tt;
+
+            Compair_hetero hetero = new Compair_hetero();
+            hetero.search(x, tt, 10, 10, "-multiple", 1, "NUM", null);
+            shareInfo region = (shareInfo)hetero.ShareRegion.Cast<object>().Single();
+            Assert.Equal(new[] { 0, 2 }, region.sharePerson);
+            Assert.Equal(new[] { 4, 24 }, region.startend);
+        }
+
+        [Fact]
+        public void CMDATA_reads_the_genetic_distance_of_a_position_missing_from_the_map_off_the_next_row()
+        {
+            // genetic map rows: position, rate, cM (row 0 is the header); SNPs at 150, 350 and 400
+            CMDATA cm = new CMDATA();
+            cm.Genetic_Dis = new double[,] { { 0, 0, 0 }, { 100, 0, 1 }, { 200, 0, 4 }, { 300, 0, 5 }, { 400, 0, 10 }, { 500, 0, 12 } };
+            Phydis m = new Phydis();
+            m.PhyPosition = new string[,] { { "1", "rs0", "0", "150" }, { "1", "rs1", "0", "350" }, { "1", "rs2", "0", "400" } };
+            cm.get_probabilityarray(m, 1);
+
+            // 150 reads 4 / 200 * 150 = 3 cM off the row of 200, 350 reads 10 / 400 * 350 = 8.75 off the row of 400
+            double t1 = 10 * (8.75 - 3) / 100, t2 = 10 * (10 - 8.75) / 100;
+            Assert.Equal(Math.Exp(-t1) * t1, cm.probability[0, 0], 9);
+            Assert.Equal(Math.Exp(-t2) * t2, cm.probability[0, 1], 9);
+        }
+
+        [Fact]
+        public void CalLd_measures_the_linkage_of_two_SNPs_over_the_controls()
+        {
+            // four controls (of six people): SNP 0 and 1 always alike, then independent; SNP 2 is never paired
+            Inputdata x = new Inputdata();
+            x.Tem = 9;
+            x.PeoNum = 6;
+            x.controlData = new int[,] { { 0, 0, 0 }, { 0, 0, 0 }, { 2, 2, 0 }, { 2, 2, 0 } };
+            CalLd ld = new CalLd();
+            ld.CalComGroup(x);
+            Assert.Equal(1, ld.r2, 9);
+            Assert.Equal(1, ld.Dx[0, 1], 9);
+
+            x.controlData = new int[,] { { 0, 0, 0 }, { 0, 2, 0 }, { 2, 0, 0 }, { 2, 2, 0 } };
+            ld.CalComGroup(x);
+            Assert.Equal(0, ld.r2, 9);
+            Assert.Equal(0, ld.Dx[0, 1], 9);
+        }
+
+        [Fact]
+        public void Input_bim_lists_the_autosomes_once_each()
+        {
+            string bim = Path.GetTempFileName();
+            File.WriteAllText(bim, "1\trs0\t0\t100\n1\trs1\t0\t200\nX\trs2\t0\t300\n2\trs3\t0\t400\n23\trs4\t0\t500\n");
+            try
+            {
+                System.Collections.ArrayList chromosome = new System.Collections.ArrayList();
+                new Input_bim().Inputbim(bim, chromosome);
+                Assert.Equal(new object[] { "1", "2" }, chromosome.ToArray());
+            }
+            finally { File.Delete(bim); }
+        }
+
+        [Fact]
+        public void Nonpoly_drops_the_SNPs_that_all_share_one_genotype()
+        {
+            // nonpoly reads and writes C:\data\..., which off Windows are names in the current folder
+            string folder = Path.Combine(Path.GetTempPath(), "hrra-" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            string current = Directory.GetCurrentDirectory();
+            try
+            {
+                Directory.SetCurrentDirectory(folder);
+                // SNP 0 and 4: one genotype; 1: differs in the last person only; 2: one genotype beside a missing call (0 0); 3: differs in the second
+                File.WriteAllText("C:\\data\\plink.ped", "F0 I0 0 0 1 2 A A C C 0 0 T T G G\nF1 I1 0 0 1 2 A A C C G G A T G G\n"
+                    + "F2 I2 0 0 1 1 A A C C G G T T G G\nF3 I3 0 0 1 1 A A C T G G T T G G\n");
+                File.WriteAllText("C:\\data\\plink.map", "1\trs0\t0\t100\n1\trs1\t0\t200\n1\trs2\t0\t300\n1\trs3\t0\t400\n1\trs4\t0\t500\n");
+                File.WriteAllText("C:\\data\\chr1New.map", new string('x', 1000));
+                nonpoly filter = new nonpoly();
+                filter.filter();
+
+                Assert.Equal(new object[] { 0, 2, 4 }, filter.nonpolySNP.ToArray());
+                Assert.Equal(new[] { "1\trs1\t0\t200", "1\trs3\t0\t400" }, File.ReadAllLines("C:\\data\\chr1New.map"));
+                Assert.Equal("F3 I3 0 0 1 1 C T T T ", File.ReadAllLines("C:\\data\\chr1New.ped")[3]);
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(current);
+                Directory.Delete(folder, true);
+            }
         }
     }
 }

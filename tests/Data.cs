@@ -5,13 +5,13 @@ using System.Text;
 
 namespace Tests
 {
-    // Writes a small chr1.raw / chr1.map pair: 40 controls, each with one homozygous stretch of its own
+    // Writes a small chr1.raw / chr1.map pair: 40 controls (or as many as asked), each with one homozygous stretch of its own
     // and the first three with one more that they share, then the patients; every stretch a patient carries holds the same genotypes in all its carriers.
     static class Data
     {
         public const int SNPs = 300;
 
-        public static void Write(string dir, string[] fid, string[] iid, int[][] carried)
+        public static void Write(string dir, string[] fid, string[] iid, int[][] carried, int controls = 40)
         {
             Random ra = new Random(7);
             double[] freq = new double[SNPs];
@@ -21,7 +21,7 @@ namespace Tests
             StringBuilder raw = new StringBuilder("FID IID PAT MAT SEX PHENOTYPE");
             for (int s = 0; s < SNPs; s++) raw.Append(" rs" + s + "_A");
             raw.Append('\n');
-            for (int c = 0; c < 40; c++)
+            for (int c = 0; c < controls; c++)
             {
                 int[] g = Person(ra, freq);
                 int length = ra.Next(22, 46), start = ra.Next(0, SNPs - length - 1);
@@ -58,7 +58,7 @@ namespace Tests
         }
 
         // Runs the built HRRA under mono as the user does (its folder, AppDomain.CurrentDomain.BaseDirectory, is the tests' own)
-        // and returns what it printed.
+        // and returns what it printed; a run that has not ended within a minute fails.
         public static string Run(params string[] args)
         {
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InputDataFile.exe");
@@ -71,10 +71,11 @@ namespace Tests
             {
                 hrra.StandardInput.Close();
                 System.Threading.Tasks.Task<string> error = hrra.StandardError.ReadToEndAsync();
-                string printed = hrra.StandardOutput.ReadToEnd();
+                System.Threading.Tasks.Task<string> printed = hrra.StandardOutput.ReadToEndAsync();
+                if (!hrra.WaitForExit(60000)) { hrra.Kill(); throw new TimeoutException(string.Join(" ", args)); }
                 hrra.WaitForExit();
-                if (hrra.ExitCode != 0) throw new Exception(printed + error.Result);
-                return printed;
+                if (hrra.ExitCode != 0) throw new Exception(printed.Result + error.Result);
+                return printed.Result;
             }
         }
     }

@@ -38,6 +38,8 @@ namespace Graphic_display
 			Pen pn = new Pen(Color.DarkBlue, 2);
 
 			e.Graphics.DrawPath(pn,gp);
+			pn.Dispose();
+			gp.Dispose();
 
 		}
 	}

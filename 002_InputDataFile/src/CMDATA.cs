@@ -89,6 +89,7 @@ namespace InputDataFile
                     if (Convert.ToInt32(Genetic_Dis[i, 0]) > position[k] && countColumn1 == 0)        //如果Genetic_Dis[i, 0] != position[k]且前面没有赋值
                     {
                         before = ((Convert.ToDouble(Genetic_Dis[i, 2]) - Convert.ToDouble(Genetic_Dis[0, 2])) / Convert.ToDouble(Genetic_Dis[i, 0])) * position[k];
+                        countColumn1++;
 
                     }
                     if (Convert.ToInt32(Genetic_Dis[i, 0]) == position[k + 1])
@@ -106,6 +107,7 @@ namespace InputDataFile
                         until=((Convert.ToDouble(Genetic_Dis[i, 2]) - Convert.ToDouble(Genetic_Dis[0, 2])) / Convert.ToDouble(Genetic_Dis[i, 0])) * position[k+1];
 
                         mailNum1 = i - 1;//因为没找到位置，需要让mailNum跳过已经遍历的行；
+                        break;
                     }
                 }
 

@@ -129,7 +129,7 @@ namespace InputDataFile
                       if (cut_pattern == "NUM")
                       {
 
-                          if (((tt.GetUpperBound(1) - (int)Heterzygous[Heterzygous.Count - 1]) - 1) > single_cutoff)
+                          if ((tt.GetUpperBound(1) - (int)Heterzygous[Heterzygous.Count - 1]) > single_cutoff)
                           {
                               Extend[i].Add((int)Heterzygous[Heterzygous.Count - 1] + 1);
                               Extend[i].Add(tt.GetUpperBound(1));
@@ -160,7 +160,7 @@ namespace InputDataFile
               }
               for (int i = 0; i < tt.GetUpperBound(0); i++)
               {
-                  for (int j = i + temp; j < tt.GetUpperBound(0); j++)
+                  for (int j = i + temp; j <= tt.GetUpperBound(0); j++)
                   {
                       for (int n = 0; n < Extend[i].Count - 1; n = n + 2)
                       {

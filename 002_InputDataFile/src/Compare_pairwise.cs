@@ -184,7 +184,7 @@ namespace InputDataFile
                       if (cut_pattern == "NUM")
                       {
 
-                          if (((tt.GetUpperBound(1) - (int)Heterzygous[Heterzygous.Count - 1]) - 1) > single_cutoff)
+                          if ((tt.GetUpperBound(1) - (int)Heterzygous[Heterzygous.Count - 1]) > single_cutoff)
                           {
                               Extend[i].Add((int)Heterzygous[Heterzygous.Count - 1] + 1);
                               Extend[i].Add(tt.GetUpperBound(1));

@@ -18,7 +18,7 @@ namespace InputDataFile
                 }
                 for (int j = 0; j < Heterzygous.Count; j++)
                 {
-                    if (j == 0)
+                    if (j == 0 && Heterzygous.Count > 1)
                     {
                         if (((int)Heterzygous[j + 1] >= errorate - 1) && (((int)Heterzygous[j + 1] - (int)Heterzygous[j]) > (errorate / 3) + 1))
                         {
@@ -27,7 +27,7 @@ namespace InputDataFile
                         }
 
                     }
-                    if (j == Heterzygous.Count - 1)
+                    if (j == Heterzygous.Count - 1 && j > 0)
                     {
 
                         if (((Real.GetUpperBound(1) + 1 - (int)Heterzygous[j]) >= (errorate - 1)) && ((int)Heterzygous[j] - (int)Heterzygous[j - 1] > (errorate / 3) + 1))

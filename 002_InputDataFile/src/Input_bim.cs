@@ -31,7 +31,7 @@ namespace InputDataFile
                 {
                     string tempstring112 = (string)list12[i];
                     sArray12 = tempstring112.Split(charseparator12);  //对字符数组分割用split函数
-                    if(!chromosome.Contains(sArray12[0])&&Convert.ToInt32(sArray12[0])<23){
+                    if(!chromosome.Contains(sArray12[0])&&int.TryParse(sArray12[0], out int chrom12)&&chrom12<23){
                     
                         chromosome.Add(sArray12[0]);
                     }

@@ -57,7 +57,7 @@ namespace InputDataFile
                     double p12 = 0;
                     double p22 = 0;
 
-                    for (int k = 0; k < x.PeoNum; k++)
+                    for (int k = 0; k <= x.controlData.GetUpperBound(0); k++)
                     {
 
                         if (x.controlData[k, i] == 0 && x.controlData[k, j] == 0)
@@ -81,8 +81,8 @@ namespace InputDataFile
 
 
                     }
-                    double p30 = (2 * p00 + 2 * p01 + p10 + 2 * p02 + p12 + p11) / (2 * x.PeoNum);//等位基因A1的频率一列
-                    double p3 = (2 * p00 + p01 + 2 * p10 + 2 * p20 + p21 + p11) / (2 * x.PeoNum);//等位基因B1的频率一排
+                    double p30 = (2 * p00 + 2 * p01 + p10 + 2 * p02 + p12 + p11) / (2 * (x.controlData.GetUpperBound(0) + 1));//等位基因A1的频率一列
+                    double p3 = (2 * p00 + p01 + 2 * p10 + 2 * p20 + p21 + p11) / (2 * (x.controlData.GetUpperBound(0) + 1));//等位基因B1的频率一排
 
                     double PAB = 0.25;
                     double PAb = 0.25;
@@ -96,10 +96,10 @@ namespace InputDataFile
                     do
                     {
                         temp = Par;
-                        PAB = (2 * p00 + p01 + p10 + p11 * Par) / (2 * x.PeoNum);
-                        PAb = (2 * p02 + p01 + p12 + p11 * (1 - Par)) / (2 * x.PeoNum);
-                        PaB = (2 * p20 + p10 + p21 + p11 * (1 - Par)) / (2 * x.PeoNum);
-                        Pab = (2 * p22 + p12 + p21 + p11 * Par) / (2 * x.PeoNum);
+                        PAB = (2 * p00 + p01 + p10 + p11 * Par) / (2 * (x.controlData.GetUpperBound(0) + 1));
+                        PAb = (2 * p02 + p01 + p12 + p11 * (1 - Par)) / (2 * (x.controlData.GetUpperBound(0) + 1));
+                        PaB = (2 * p20 + p10 + p21 + p11 * (1 - Par)) / (2 * (x.controlData.GetUpperBound(0) + 1));
+                        Pab = (2 * p22 + p12 + p21 + p11 * Par) / (2 * (x.controlData.GetUpperBound(0) + 1));
                         Par = (PAB * Pab) / (PAB * Pab + PAb * PaB);
 
                     } while (Math.Abs(Par - temp) > 0.000001);
@@ -114,8 +114,8 @@ namespace InputDataFile
                         if (-p30 * p3 > -(1 - p30) * (1 - p3)) { min = -p30 * p3; } else { min = -(1 - p30) * (1 - p3); }
 
                     }
-                    Dx[i, j] = D / min;
-                    r2 = D * D / (PAB * PAb * PaB * Pab);
+                    Dx[i, j] = D == 0 ? 0 : D / min;
+                    r2 = D * D / (p30 * (1 - p30) * p3 * (1 - p3));
 
                     if (r2 < 0.1)//Noderived condition
                     { continue; }
@@ -127,7 +127,7 @@ namespace InputDataFile
                         com[i, 2] = PAB;
                         com[i, 3] = PAb;
                         com[i, 4] = PaB;
-                        com[i, 4] = Pab;
+                        com[i, 5] = Pab;
                     }
 
                 }

@@ -198,6 +198,7 @@ namespace InputDataFile
                 if (tempP.Count == 0)
                 {
                     Console.Write("There is no homozygous region beyond your cutoff, please reduce it and try again");
+                    return;
                 }
                 else parP.creatPar(tempP);
                 Console.WriteLine("Simulation procedure has finished");
@@ -430,6 +431,7 @@ namespace InputDataFile
                     }
                 }
                 Console.WriteLine("Data processing start...");
+                Random ra = new Random();
                 for (int wc = 0; wc < numsav.Count; wc++)
                 {
                     int SDS=0;
@@ -451,17 +453,16 @@ namespace InputDataFile
 
                             ArrayList simd = new ArrayList();
                             ArrayList simdd = new ArrayList();
-                            Random ra = new Random();
                             for (int mm = 0; mm < maxnums; mm++)
                             {
-                                int simval = ra.Next(0, (minnums - 1));
+                                int simval = ra.Next(0, minnums);
 
                                 int yy = 0;
                                 while (yy != simd.Count)
                                 {
                                     
                                     yy = 0;
-                                    simval= ra.Next(0, (minnums - 1));
+                                    simval= ra.Next(0, minnums);
                                     for (int q = 0; q < simd.Count; q++)
                                     {
                                         if (simval == (int)simd[q])
@@ -559,6 +560,7 @@ namespace InputDataFile
                     else
                     {
                         cc.RemoveAt(mmm);
+                        alludod.RemoveAt(mmm);
                         mmm--;
 
                     }
@@ -794,6 +796,7 @@ namespace InputDataFile
                         temparea1.Add(hh.finalinfo[m]);
                     }
                 }
+                Random ra = new Random();
                 for (int wc = 0; wc < numsav.Count; wc++)
                 {
                     int SDS = 0;
@@ -815,17 +818,16 @@ namespace InputDataFile
 
                             ArrayList simd = new ArrayList();
                             ArrayList simdd = new ArrayList();
-                            Random ra = new Random();
                             for (int mm = 0; mm < maxnums; mm++)
                             {
-                                int simval = ra.Next(0, (minnums - 1));
+                                int simval = ra.Next(0, minnums);
 
                                 int yy = 0;
                                 while (yy != simd.Count)
                                 {
 
                                     yy = 0;
-                                    simval = ra.Next(0, (minnums - 1));
+                                    simval = ra.Next(0, minnums);
                                     for (int q = 0; q < simd.Count; q++)
                                     {
                                         if (simval == (int)simd[q])
@@ -923,6 +925,7 @@ namespace InputDataFile
                     else
                     {
                         cc.RemoveAt(mmm);
+                        alludod.RemoveAt(mmm);
                         mmm--;
 
                     }

@@ -20,6 +20,8 @@ namespace InputDataFile
                 if (tt[kk, i] == 1)//1 Represents Heterzygous and 0,2 represents purezygous
                     Heterzygous.Add(i);
             }
+            if (Heterzygous.Count == 0)
+                return;
             if ((int)Heterzygous[0] != 0)
             {
                 if (cut_pattern == "NUM")
@@ -118,7 +120,7 @@ namespace InputDataFile
             {
                 if (cut_pattern == "NUM")
                 {
-                    if (x.caseData.GetUpperBound(1) - (int)Heterzygous[Heterzygous.Count - 1] - 1 > num_of_cut)
+                    if (x.caseData.GetUpperBound(1) - (int)Heterzygous[Heterzygous.Count - 1] > num_of_cut)
                     {
                         Extend[kk].Add((int)Heterzygous[Heterzygous.Count - 1] + 1);
                         Extend[kk].Add(x.caseData.GetUpperBound(1));

@@ -284,7 +284,7 @@ namespace InputDataFile
                         for (int j = 0; j < ((shareInfo)finalinfo[i]).sharePerson.Count(); j++)
                         {
                             // 當he又擁有兩人的資訊時
-                            if (people.IndexOf(((shareInfo)finalinfo[i]).sharePerson[0]) == -1)
+                            if (people.IndexOf(((shareInfo)finalinfo[i]).sharePerson[j]) == -1)
                             {
                                 for (int k = j + 1; k < ((shareInfo)finalinfo[i]).sharePerson.Count(); k++)
                                 {
@@ -310,7 +310,7 @@ namespace InputDataFile
 
                                 }
                             }
-                            if (people.IndexOf(((shareInfo)finalinfo[i]).sharePerson[0]) == -1)
+                            if (people.IndexOf(((shareInfo)finalinfo[i]).sharePerson[j]) == -1)
                             {
                                 finalinfo.RemoveAt(i);
                                 i--;
@@ -385,17 +385,19 @@ namespace InputDataFile
                 {
                     for (int j = 0; j < finalinfo.Count; j++)
                     {
-                        if (((shareInfo)finalinfo[i]).sharePerson.Equals(((shareInfo)finalinfo[j]).sharePerson) && j != i)
+                        if (((shareInfo)finalinfo[i]).sharePerson.SequenceEqual(((shareInfo)finalinfo[j]).sharePerson) && j != i)
                         {
-                            //如果他們有包含的話刪掉大的
-                            if (((shareInfo)finalinfo[i]).startend[0] <= ((shareInfo)finalinfo[j]).startend[0] || ((shareInfo)finalinfo[i]).startend[1] >= ((shareInfo)finalinfo[j]).startend[1])
+                            //如果他們有包含的話刪掉小的
+                            if (((shareInfo)finalinfo[i]).startend[0] <= ((shareInfo)finalinfo[j]).startend[0] && ((shareInfo)finalinfo[i]).startend[1] >= ((shareInfo)finalinfo[j]).startend[1])
                             {
                                 finalinfo.RemoveAt(j);
+                                --j;
                             }
-                            else
+                            else if (((shareInfo)finalinfo[i]).startend[0] >= ((shareInfo)finalinfo[j]).startend[0] && ((shareInfo)finalinfo[i]).startend[1] <= ((shareInfo)finalinfo[j]).startend[1])
                             {
                                 finalinfo.RemoveAt(i);
                                 --i;
+                                break;
                             }
                         }
 
@@ -425,7 +427,7 @@ namespace InputDataFile
                             {
 
 
-                                if (!((shareInfo)finalinfo[i]).sharePerson.Contains(((shareInfo)finalinfo[j]).sharePerson[k]))
+                                if (((shareInfo)finalinfo[i]).sharePerson.Contains(((shareInfo)finalinfo[j]).sharePerson[k]))
                                 {
 
                                 }
@@ -449,7 +451,7 @@ namespace InputDataFile
                             {
 
 
-                                if (!((shareInfo)finalinfo[j]).sharePerson.Contains(((shareInfo)finalinfo[i]).sharePerson[k]))
+                                if (((shareInfo)finalinfo[j]).sharePerson.Contains(((shareInfo)finalinfo[i]).sharePerson[k]))
                                 {
 
                                 }
@@ -555,7 +557,8 @@ namespace InputDataFile
                     ((shareInfo)finalinfo[i]).AParameter.Add(apr);
                 }
 
-                ((shareInfo)finalinfo[i]).AParameter.Sort();
+                if (process_pattern != "-sibpair")
+                    ((shareInfo)finalinfo[i]).AParameter.Sort();
                 double num = ((shareInfo)finalinfo[i]).sharePerson.Count;
                 double p70 = 0;
                 double Parameter4 = 0;

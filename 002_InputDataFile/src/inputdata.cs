@@ -52,7 +52,7 @@ namespace InputDataFile
                     {
                         Control++;
                     }
-                    else Case++;
+                    else if (Convert.ToInt32(numCol[5]) == 2) Case++;
                     line = sr1.ReadLine();
                 }
                 sr1.Close();

@@ -9,9 +9,9 @@ namespace InputDataFile
         public ArrayList nonpolySNP;
         public void filter()
         {
-            FileStream fs2 = new FileStream("C:\\data\\chr1New.ped", FileMode.OpenOrCreate);
+            FileStream fs2 = new FileStream("C:\\data\\chr1New.ped", FileMode.Create);
             StreamWriter sw = new StreamWriter(fs2);
-            FileStream fs4 = new FileStream("C:\\data\\chr1New.map", FileMode.OpenOrCreate);
+            FileStream fs4 = new FileStream("C:\\data\\chr1New.map", FileMode.Create);
             StreamWriter sw2 = new StreamWriter(fs4);
 
 
@@ -75,6 +75,8 @@ namespace InputDataFile
                 Console.WriteLine("An IO exception has been thrown!");
                 Console.WriteLine(e.ToString());
                 Console.ReadLine();
+                sw.Close();
+                sw2.Close();
                 return;
             }
             for (int j = 0; j < i2; j++)
@@ -96,18 +98,18 @@ namespace InputDataFile
 
                 for (int i = 0; i < i2; i++)
                 {
-                    if (tran[i, j][0] != '\0') { snp_string.Add(tran[i, j][0]); break; }
+                    if (tran[i, j][0] != '0') { snp_string.Add(tran[i, j][0]); break; }
 
                 }
                 for (int i = 0; i < i2; i++)
                 {
                     snp_to_one++;
-                    if (tran[i, j][0] != '\0')
+                    if (tran[i, j][0] != '0')
                     {
 
                         if (tran[i, j][0] == (char)snp_string[0] && tran[i, j + 1][0] == (char)snp_string[0])
                             continue;
-                        else break;
+                        else { snp_to_one = 0; break; }
 
 
 
@@ -126,7 +128,7 @@ namespace InputDataFile
 
                     }
                 }
-                else nonpolySNP.Add(j - 6);//记录下不满足的SNP位置；
+                else nonpolySNP.Add((j - 6) / 2);//记录下不满足的SNP位置；
 
             }
 
@@ -165,7 +167,7 @@ namespace InputDataFile
                 for (int i = 0; i < nonpolySNP.Count; i++)
                 {
 
-                    list.RemoveAt((int)nonpolySNP[i]);
+                    list.RemoveAt((int)nonpolySNP[i] - i);
                 }
                 for (int j = 0; j < list.Count; j++)
                 {
@@ -179,6 +181,7 @@ namespace InputDataFile
                 Console.WriteLine("An IO exception has been thrown!");
                 Console.WriteLine(e.ToString());
                 Console.ReadLine();
+                sw2.Close();
                 return;
             }
             sw2.Close();

@@ -23,7 +23,8 @@ namespace InputDataFile
 
                 while (line != null)
                 {
-                    array.Add(line);
+                    if (line.Trim() != "")
+                        array.Add(line);
                     line = din.ReadLine();
                 }
 
