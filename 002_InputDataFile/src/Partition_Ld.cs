@@ -42,6 +42,7 @@ namespace InputDataFile
            
             Dx = new double[x.controlData.GetUpperBound(1), x.controlData.GetUpperBound(1)];
             double[,] com = new double[((x.Tem-6)),6];
+            int controls = x.controlData.GetUpperBound(0) + 1;
             for (int i = 0; i < x.controlData.GetUpperBound(1); ++i)
             {
 
@@ -57,7 +58,7 @@ namespace InputDataFile
                     double p12 = 0;
                     double p22 = 0;
 
-                    for (int k = 0; k <= x.controlData.GetUpperBound(0); k++)
+                    for (int k = 0; k < controls; k++)
                     {
 
                         if (x.controlData[k, i] == 0 && x.controlData[k, j] == 0)
@@ -81,8 +82,8 @@ namespace InputDataFile
 
 
                     }
-                    double p30 = (2 * p00 + 2 * p01 + p10 + 2 * p02 + p12 + p11) / (2 * (x.controlData.GetUpperBound(0) + 1));//等位基因A1的频率一列
-                    double p3 = (2 * p00 + p01 + 2 * p10 + 2 * p20 + p21 + p11) / (2 * (x.controlData.GetUpperBound(0) + 1));//等位基因B1的频率一排
+                    double p30 = (2 * p00 + 2 * p01 + p10 + 2 * p02 + p12 + p11) / (2 * controls);//等位基因A1的频率一列
+                    double p3 = (2 * p00 + p01 + 2 * p10 + 2 * p20 + p21 + p11) / (2 * controls);//等位基因B1的频率一排
 
                     double PAB = 0.25;
                     double PAb = 0.25;
@@ -96,10 +97,10 @@ namespace InputDataFile
                     do
                     {
                         temp = Par;
-                        PAB = (2 * p00 + p01 + p10 + p11 * Par) / (2 * (x.controlData.GetUpperBound(0) + 1));
-                        PAb = (2 * p02 + p01 + p12 + p11 * (1 - Par)) / (2 * (x.controlData.GetUpperBound(0) + 1));
-                        PaB = (2 * p20 + p10 + p21 + p11 * (1 - Par)) / (2 * (x.controlData.GetUpperBound(0) + 1));
-                        Pab = (2 * p22 + p12 + p21 + p11 * Par) / (2 * (x.controlData.GetUpperBound(0) + 1));
+                        PAB = (2 * p00 + p01 + p10 + p11 * Par) / (2 * controls);
+                        PAb = (2 * p02 + p01 + p12 + p11 * (1 - Par)) / (2 * controls);
+                        PaB = (2 * p20 + p10 + p21 + p11 * (1 - Par)) / (2 * controls);
+                        Pab = (2 * p22 + p12 + p21 + p11 * Par) / (2 * controls);
                         Par = (PAB * Pab) / (PAB * Pab + PAb * PaB);
 
                     } while (Math.Abs(Par - temp) > 0.000001);
