@@ -88,7 +88,7 @@ namespace InputDataFile
                     }
                     if (Convert.ToInt32(Genetic_Dis[i, 0]) > position[k] && countColumn1 == 0)        //如果Genetic_Dis[i, 0] != position[k]且前面没有赋值
                     {
-                        before = ((Convert.ToDouble(Genetic_Dis[i, 2]) - Convert.ToDouble(Genetic_Dis[0, 2])) / Convert.ToDouble(Genetic_Dis[i, 0])) * position[k];
+                        before = ((Genetic_Dis[i, 2] - Genetic_Dis[0, 2]) / Genetic_Dis[i, 0]) * position[k];
                         countColumn1++;
 
                     }
@@ -104,7 +104,7 @@ namespace InputDataFile
                     }
                     if (Convert.ToInt32(Genetic_Dis[i, 0]) > position[k + 1] && countColumn2 == 0)        //如果Genetic_Dis[i, 0] != position[k+1]且前面没有赋值
                     {
-                        until=((Convert.ToDouble(Genetic_Dis[i, 2]) - Convert.ToDouble(Genetic_Dis[0, 2])) / Convert.ToDouble(Genetic_Dis[i, 0])) * position[k+1];
+                        until=((Genetic_Dis[i, 2] - Genetic_Dis[0, 2]) / Genetic_Dis[i, 0]) * position[k+1];
 
                         mailNum1 = i - 1;//因为没找到位置，需要让mailNum跳过已经遍历的行；
                         break;

@@ -185,7 +185,7 @@ namespace InputDataFile
                     inputData.data(allc, path2, error);
                     Phydis inmap = new Phydis();
                     inmap.Inputmap(inputData.PeoNum,allc, pathmap);
-                    double Pval = 1 - (double)Math.Pow(0.95, 0.5 / (inputData.controlData.GetUpperBound(0) + 1)); 
+                    double Pval = 1 - Math.Pow(0.95, 0.5 / (inputData.controlData.GetUpperBound(0) + 1)); 
                     for (int paLoci = 0; paLoci < inputData1.controlData.GetUpperBound(0)+1; paLoci++)
                     {
                         homozygousI hh = new homozygousI();
@@ -225,7 +225,7 @@ namespace InputDataFile
                     inputData.data(ch, path3, error);
                     Phydis inmap = new Phydis();
                     inmap.Inputmap(inputData.PeoNum, ch, pathmap1);
-                    double Pval = 1 - (double)Math.Pow(0.95, 0.5 / (inputData.controlData.GetUpperBound(0) + 1));
+                    double Pval = 1 - Math.Pow(0.95, 0.5 / (inputData.controlData.GetUpperBound(0) + 1));
                     for (int paLoci = 0; paLoci < inputData1.caseData.GetUpperBound(0)+1; paLoci++)
                     {
                         ArrayList Aparameterone=new ArrayList();
@@ -285,9 +285,9 @@ namespace InputDataFile
                         streamhit.Write('\t');
                         streamhit.Write(Convert.ToInt32(((shareInfo)areaAll[ft]).phydis[1]));
                         streamhit.Write('\t');
-                        streamhit.Write(Convert.ToString(((shareInfo)areaAll[ft]).real_SNP[0]));
+                        streamhit.Write(((shareInfo)areaAll[ft]).real_SNP[0]);
                         streamhit.Write('\t');
-                        streamhit.Write(Convert.ToString(((shareInfo)areaAll[ft]).real_SNP[1]));
+                        streamhit.Write(((shareInfo)areaAll[ft]).real_SNP[1]);
                         streamhit.Write('\t');
                         if (Convert.ToString(((shareInfo)areaAll[ft]).AParameter[0]) == "Infinity")
                             streamhit.WriteLine("-Log(P) bigger than 200");
@@ -299,9 +299,9 @@ namespace InputDataFile
                         streamgraph.Write('\t');
                         streamgraph.Write(((shareInfo)areaAll[ft]).chromsome);
                         streamgraph.Write('\t');
-                        streamgraph.Write(Convert.ToInt32(((shareInfo)areaAll[ft]).startend[0]));
+                        streamgraph.Write(((shareInfo)areaAll[ft]).startend[0]);
                         streamgraph.Write('\t');
-                        streamgraph.Write(Convert.ToInt32(((shareInfo)areaAll[ft]).startend[1]));
+                        streamgraph.Write(((shareInfo)areaAll[ft]).startend[1]);
                         streamgraph.Write('\t');
                         if (Convert.ToString(((shareInfo)areaAll[ft]).AParameter[0]) == "Infinity")
                             streamgraph.WriteLine("-Log(P) bigger than 200");
@@ -354,7 +354,7 @@ namespace InputDataFile
                     inputData.data(ch2, path3, error);
                     Phydis inmap = new Phydis();
                     inmap.Inputmap(inputData.PeoNum, ch2, pathmap1);
-                    double Pval = 1 - (double)Math.Pow(0.95, 0.5 / (inputData.controlData.GetUpperBound(0) + 1));
+                    double Pval = 1 - Math.Pow(0.95, 0.5 / (inputData.controlData.GetUpperBound(0) + 1));
                     maxnums = inputData.caseData.GetUpperBound(0) + 1;
                     minnums = inputData.controlData.GetUpperBound(0) + 1;
                     homozygousM hh = new homozygousM();
@@ -415,7 +415,7 @@ namespace InputDataFile
                     inputData.data(ch1, path2, error);
                     Phydis inmap = new Phydis();
                     inmap.Inputmap(inputData.PeoNum, ch1, pathmap);
-                    double Pval = 1 - (double)Math.Pow(0.95, 0.5 / (inputData.controlData.GetUpperBound(0) + 1));
+                    double Pval = 1 - Math.Pow(0.95, 0.5 / (inputData.controlData.GetUpperBound(0) + 1));
                     homozygousM hh = new homozygousM();
                     hh.search(inputData, Pval, inputData.controlData, sum, Hcut, Pcut, phenotype, inmap, ccat);
                     for (int m = 0; m < hh.finalinfo.Count; m++)
@@ -481,7 +481,7 @@ namespace InputDataFile
                                 int simd2 = 0;
                                 for (int h = 0; h < ((shareInfo)temparea1[g]).sharePerson.Count; h++)
                                 {
-                                    int a1 = Convert.ToInt32(((shareInfo)temparea1[g]).sharePerson[h]);
+                                    int a1 = ((shareInfo)temparea1[g]).sharePerson[h];
                                     if (simd.Contains(a1))
                                     {
                                         simd2++;
@@ -500,7 +500,7 @@ namespace InputDataFile
                                 int saa=Convert.ToInt32(simdd[sims]);
                                 if (((shareInfo)temparea1[saa]).sharePerson.Count <= (int)numsav[wc])
                                 {
-                                    ad.Add((double)((shareInfo)temparea1[saa]).Pvalue);
+                                    ad.Add(((shareInfo)temparea1[saa]).Pvalue);
                                     ad2.Add(saa);
                                 }
                             }
@@ -616,9 +616,9 @@ namespace InputDataFile
                             streamgraph.Write('\t');
                             streamgraph.Write(((shareInfo)cc[k]).chromsome);
                             streamgraph.Write('\t');
-                            streamgraph.Write(Convert.ToInt32(((shareInfo)cc[k]).startend[0]));
+                            streamgraph.Write(((shareInfo)cc[k]).startend[0]);
                             streamgraph.Write('\t');
-                            streamgraph.Write(Convert.ToInt32(((shareInfo)cc[k]).startend[1]));
+                            streamgraph.Write(((shareInfo)cc[k]).startend[1]);
                             streamgraph.Write('\t');
                             if (Convert.ToString(((shareInfo)cc[k]).AParameter[0]) == "Infinity")
                                 streamgraph.WriteLine("-Log(P) bigger than 200");
@@ -671,7 +671,7 @@ namespace InputDataFile
                     inputData.data(ch2, path3, error);
                     Phydis inmap = new Phydis();
                     inmap.Inputmap(inputData.PeoNum, ch2, pathmap1);
-                    double Pval = 1 - (double)Math.Pow(0.95, 0.5 / (inputData.controlData.GetUpperBound(0) + 1));
+                    double Pval = 1 - Math.Pow(0.95, 0.5 / (inputData.controlData.GetUpperBound(0) + 1));
                     maxnums = inputData.caseData.GetUpperBound(0) + 1;
                     minnums = inputData.controlData.GetUpperBound(0) + 1;
                     homozygousM hh = new homozygousM();
@@ -781,7 +781,7 @@ namespace InputDataFile
                     inputData.data(ch1, path2, error);
                     Phydis inmap = new Phydis();
                     inmap.Inputmap(inputData.PeoNum, ch1, pathmap);
-                    double Pval = 1 - (double)Math.Pow(0.95, 0.5 / (inputData.controlData.GetUpperBound(0) + 1));
+                    double Pval = 1 - Math.Pow(0.95, 0.5 / (inputData.controlData.GetUpperBound(0) + 1));
                     homozygousM hh = new homozygousM();
                     hh.search(inputData, Pval, inputData.controlData, sum, Hcut, Pcut, phenotype, inmap, ccat);
                     for (int m = 0; m < hh.finalinfo.Count; m++)
@@ -846,7 +846,7 @@ namespace InputDataFile
                                 int simd2 = 0;
                                 for (int h = 0; h < ((shareInfo)temparea1[g]).sharePerson.Count; h++)
                                 {
-                                    int a1 = Convert.ToInt32(((shareInfo)temparea1[g]).sharePerson[h]);
+                                    int a1 = ((shareInfo)temparea1[g]).sharePerson[h];
                                     if (simd.Contains(a1))
                                     {
                                         simd2++;
@@ -865,7 +865,7 @@ namespace InputDataFile
                                 int saa = Convert.ToInt32(simdd[sims]);
                                 if (((shareInfo)temparea1[saa]).sharePerson.Count <= (int)numsav[wc])
                                 {
-                                    ad.Add((double)((shareInfo)temparea1[saa]).Pvalue);
+                                    ad.Add(((shareInfo)temparea1[saa]).Pvalue);
                                     ad2.Add(saa);
                                 }
                             }
@@ -982,9 +982,9 @@ namespace InputDataFile
                             streamgraph.Write('\t');
                             streamgraph.Write(((shareInfo)cc[k]).chromsome);
                             streamgraph.Write('\t');
-                            streamgraph.Write(Convert.ToInt32(((shareInfo)cc[k]).startend[0]));
+                            streamgraph.Write(((shareInfo)cc[k]).startend[0]);
                             streamgraph.Write('\t');
-                            streamgraph.Write(Convert.ToInt32(((shareInfo)cc[k]).startend[1]));
+                            streamgraph.Write(((shareInfo)cc[k]).startend[1]);
                             streamgraph.Write('\t');
                             if (Convert.ToString(((shareInfo)cc[k]).AParameter[0]) == "Infinity")
                                 streamgraph.WriteLine("-Log(P) bigger than 200");

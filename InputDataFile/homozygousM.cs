@@ -515,27 +515,27 @@ namespace InputDataFile
                             useer.EmInfer(s, flag, x, ((shareInfo)finalinfo[i]).sharePerson[j]);
 
                             if (useer.PAB != 0)
-                                Parameter = Convert.ToDouble((double)useer.PAB / ((double)(useer.PAB + useer.PAb)));
+                                Parameter = useer.PAB / (useer.PAB + useer.PAb);
                             else
                                 if (useer.PAB == 0)
-                                Parameter = Convert.ToDouble((double)dd / ((double)(useer.PAB + useer.PAb)));
+                                Parameter = dd / (useer.PAB + useer.PAb);
                             if (useer.PAb != 0)
-                                Parameter1 = Convert.ToDouble((double)useer.PAb / ((double)(useer.PAB + useer.PAb)));
+                                Parameter1 = useer.PAb / (useer.PAB + useer.PAb);
                             else
 
                                 if (useer.PAb == 0)
-                                    Parameter1 = Convert.ToDouble((double)dd / ((double)(useer.PAB + useer.PAb)));
+                                    Parameter1 = dd / (useer.PAB + useer.PAb);
                             if (useer.PaB != 0)
-                                Parameter2 = Convert.ToDouble((double)useer.PaB / ((double)(useer.PaB + useer.Pab)));
+                                Parameter2 = useer.PaB / (useer.PaB + useer.Pab);
                             else
                                 if (useer.PaB == 0)
-                                    Parameter2 = Convert.ToDouble((double)dd / ((double)(useer.PaB + useer.Pab)));
+                                    Parameter2 = dd / (useer.PaB + useer.Pab);
 
                             if (useer.Pab != 0)
-                                Parameter3 = Convert.ToDouble((double)useer.Pab / ((double)(useer.PaB + useer.Pab)));
+                                Parameter3 = useer.Pab / (useer.PaB + useer.Pab);
                             else
                                 if (useer.Pab == 0)
-                                    Parameter3 = Convert.ToDouble((double)dd / ((double)(useer.PaB + useer.Pab)));
+                                    Parameter3 = dd / (useer.PaB + useer.Pab);
                             if ((Realcase[((shareInfo)finalinfo[i]).sharePerson[j], s] == 0) && (Realcase[((shareInfo)finalinfo[i]).sharePerson[j], s+1] == 0))
                             {
                                 apr -= Math.Log10(Parameter);                                                       //BB

@@ -93,7 +93,7 @@ namespace InputDataFile
                             ////////输出基因位点到2D数组中，其中存在NA，则以1代替
                             for (j = 0; j < (Tem - 6); j++)
                             {
-                                if (Convert.ToString(numCol[j + 6]) != "NA")
+                                if (numCol[j + 6] != "NA")
                                 {
                                     caseData_temp[h, j] = Convert.ToInt32(numCol[j + 6]);
                                 }
@@ -107,7 +107,7 @@ namespace InputDataFile
                            
                             for (j = 0; j < (Tem - 6); j++)
                             {
-                                if (Convert.ToString(numCol[j + 6]) != "NA")
+                                if (numCol[j + 6] != "NA")
                                 {
                                     controlData[l, j] = Convert.ToInt32(numCol[j + 6]);
                                 }
