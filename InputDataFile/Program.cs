@@ -242,12 +242,10 @@ namespace InputDataFile
                             tem.Add((double)DODone[ddp]);
                             si.FID.Add((String)inputData.peoname[paLoci * 2]);
                             si.IID.Add((String)inputData.peoname[paLoci * 2 + 1]);
-                            string tempsnp11 = inmap.PhyPosition[(Int32)hh.Extend[paLoci][2 * ddp],1];
-                            string tempsnp12 = inmap.PhyPosition[(Int32)hh.Extend[paLoci][2 * ddp+1], 1];
                             si.startend.Add((Int32)hh.Extend[paLoci][2 * ddp]+1);
                             si.startend.Add((Int32)hh.Extend[paLoci][2 * ddp + 1]+1);
-                            si.real_SNP[0]=tempsnp11;
-                            si.real_SNP[1] = tempsnp12;
+                            si.real_SNP[0]=inmap.PhyPosition[(Int32)hh.Extend[paLoci][2 * ddp],1];
+                            si.real_SNP[1] = inmap.PhyPosition[(Int32)hh.Extend[paLoci][2 * ddp+1], 1];
                             si.phydis.Add(inmap.PhyPosition[(Int32)hh.Extend[paLoci][2 * ddp],3]);
                             si.phydis.Add(inmap.PhyPosition[(Int32)hh.Extend[paLoci][2 * ddp+1],3]);
                             si.chromsome = ch;
@@ -371,10 +369,8 @@ namespace InputDataFile
                             ((shareInfo)hh.finalinfo[m]).FID.Add((String)inputData.peoname[tempvalue2 * 2]);
                             ((shareInfo)hh.finalinfo[m]).IID.Add((String)inputData.peoname[tempvalue2 * 2 + 1]);
                         }
-                        string tempsnp11 = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[0], 1];
-                        string tempsnp12 = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[1], 1];
-                        ((shareInfo)hh.finalinfo[m]).real_SNP[0] = tempsnp11;
-                        ((shareInfo)hh.finalinfo[m]).real_SNP[1] = tempsnp12;
+                        ((shareInfo)hh.finalinfo[m]).real_SNP[0] = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[0], 1];
+                        ((shareInfo)hh.finalinfo[m]).real_SNP[1] = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[1], 1];
                         ((shareInfo)hh.finalinfo[m]).phydis.Add(inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[0], 3]);
                         ((shareInfo)hh.finalinfo[m]).phydis.Add(inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[1], 3]);
                         cc.Add(hh.finalinfo[m]);
@@ -421,10 +417,8 @@ namespace InputDataFile
                     for (int m = 0; m < hh.finalinfo.Count; m++)
                     {
                         ((shareInfo)hh.finalinfo[m]).chromsome = ch1;
-                        string tempsnp11 = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[0],1];
-                        string tempsnp12 = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[1], 1];
-                        ((shareInfo)hh.finalinfo[m]).real_SNP[0] = tempsnp11;
-                        ((shareInfo)hh.finalinfo[m]).real_SNP[1] = tempsnp12;
+                        ((shareInfo)hh.finalinfo[m]).real_SNP[0] = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[0],1];
+                        ((shareInfo)hh.finalinfo[m]).real_SNP[1] = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[1], 1];
                         ((shareInfo)hh.finalinfo[m]).phydis.Add(inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[0], 3]);
                         ((shareInfo)hh.finalinfo[m]).phydis.Add(inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[1], 3]);
                         temparea1.Add(hh.finalinfo[m]);
@@ -688,10 +682,8 @@ namespace InputDataFile
                             ((shareInfo)hh.finalinfo[m]).FID.Add((String)inputData.peoname[tempvalue2 * 2]);
                             ((shareInfo)hh.finalinfo[m]).IID.Add((String)inputData.peoname[tempvalue2 * 2 + 1]);
                         }
-                        string tempsnp11 = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[0], 1];
-                        string tempsnp12 = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[1], 1];
-                        ((shareInfo)hh.finalinfo[m]).real_SNP[0] = tempsnp11;
-                        ((shareInfo)hh.finalinfo[m]).real_SNP[1] = tempsnp12;
+                        ((shareInfo)hh.finalinfo[m]).real_SNP[0] = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[0], 1];
+                        ((shareInfo)hh.finalinfo[m]).real_SNP[1] = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[1], 1];
                         ((shareInfo)hh.finalinfo[m]).phydis.Add(inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[0], 3]);
                         ((shareInfo)hh.finalinfo[m]).phydis.Add(inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[1], 3]);
                         cc.Add(hh.finalinfo[m]);
@@ -787,10 +779,8 @@ namespace InputDataFile
                     for (int m = 0; m < hh.finalinfo.Count; m++)
                     {
                         ((shareInfo)hh.finalinfo[m]).chromsome = ch1;
-                        string tempsnp11 = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[0], 1];
-                        string tempsnp12 = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[1], 1];
-                        ((shareInfo)hh.finalinfo[m]).real_SNP[0] = tempsnp11;
-                        ((shareInfo)hh.finalinfo[m]).real_SNP[1] = tempsnp12;
+                        ((shareInfo)hh.finalinfo[m]).real_SNP[0] = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[0], 1];
+                        ((shareInfo)hh.finalinfo[m]).real_SNP[1] = inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[1], 1];
                         ((shareInfo)hh.finalinfo[m]).phydis.Add(inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[0], 3]);
                         ((shareInfo)hh.finalinfo[m]).phydis.Add(inmap.PhyPosition[((shareInfo)hh.finalinfo[m]).startend[1], 3]);
                         temparea1.Add(hh.finalinfo[m]);

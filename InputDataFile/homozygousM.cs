@@ -21,13 +21,11 @@ namespace InputDataFile
         {
             if (!(start + 1 > snp.GetUpperBound(1)))
             {
-                List<int> tmp = new List<int>();
-                tmp = compareSNP.Compareelement(share, snp[j, start + 1]);
+                List<int> tmp = compareSNP.Compareelement(share, snp[j, start + 1]);
                 bool findequal = false;
                 if (tmp.Count > 2)
                 {
                     int seed = 50;
-                    int round = 0;
                     bool findt = false;
                     while (seed == 50)
                     {
@@ -37,9 +35,6 @@ namespace InputDataFile
                             seed++;
                             if (!(start + k + 1 > snp.GetUpperBound(1)))
                             {
-
-                                bool findequal1 = (compareSNP.Compareelement(tmp, snp[0, start + k + 1]).Count == tmp.Count) ? false : true;
-                                bool findequal2 = (compareSNP.Compareelement(tmp, snp[1, start + k + 1]).Count == tmp.Count) ? false : true;
                                 if (!(compareSNP.Compareelement(tmp, snp[0, start + k + 1]).Count == tmp.Count || compareSNP.Compareelement(tmp, snp[1, start + k + 1]).Count == tmp.Count))
                                 {
                                     findt = true;
@@ -56,7 +51,6 @@ namespace InputDataFile
                                 break;
                             }
                         }
-                        round++;
                         if (seed == 50 && findt == false)
                             start += 50;
                         else
