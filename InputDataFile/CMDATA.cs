@@ -76,7 +76,7 @@ namespace InputDataFile
             {
                 int countColumn1 = 0;//避免Genetic_Dis[i, 0] != position[k]且前面没有赋值
                 int countColumn2 = 0;//避免Genetic_Dis[i, 0] != position[k+1]
-                int mailNum1 = mumRow;//position跳过“表中没有的值”
+                int nextRow = mumRow;//position跳过“表中没有的值”
                 
                 for (int i = mumRow; i <= Genetic_Dis.GetUpperBound(0); i++)
                 {
@@ -98,7 +98,7 @@ namespace InputDataFile
                         countColumn2++;
                       
                        
-                        mailNum1 = i;
+                        nextRow = i;
                         break;
 
                     }
@@ -106,14 +106,14 @@ namespace InputDataFile
                     {
                         until=((Genetic_Dis[i, 2] - Genetic_Dis[0, 2]) / Genetic_Dis[i, 0]) * position[k+1];
 
-                        mailNum1 = i - 1;//因为没找到位置，需要让mailNum跳过已经遍历的行；
+                        nextRow = i - 1;//因为没找到位置，需要让nextRow跳过已经遍历的行；
                         break;
                     }
                 }
 
                 double T = 10 * (until - before) / 100;
                 probability[chromosome - 1, k] = Math.Exp(-T) * T;
-                mumRow = mailNum1;
+                mumRow = nextRow;
             }
         }
     }   

@@ -9,31 +9,31 @@ namespace InputDataFile
     {
         public void Inputbim(string bimfile, ArrayList chromosome)
         {
-            string tem12;
-            string[] sArray12;
+            string line;
+            string[] sArray;
             
-            char[] charseparator12 = new char[] { '\t' };
-            ArrayList list12;
+            char[] charseparator = new char[] { '\t' };
+            ArrayList list;
             try
             {
-               list12 = new ArrayList();
-                FileStream sr12 = new FileStream(bimfile, FileMode.Open);
-                StreamReader reader12 = new StreamReader(sr12);
-                tem12 = reader12.ReadLine();
-                while (tem12 != null)
+               list = new ArrayList();
+                FileStream sr = new FileStream(bimfile, FileMode.Open);
+                StreamReader reader = new StreamReader(sr);
+                line = reader.ReadLine();
+                while (line != null)
                 {
-                    list12.Add(tem12);
-                    tem12 = reader12.ReadLine();
+                    list.Add(line);
+                    line = reader.ReadLine();
                 }
-                reader12.Close();
+                reader.Close();
 
-                for (int i = 0; i < list12.Count; i++)
+                for (int i = 0; i < list.Count; i++)
                 {
-                    string tempstring112 = (string)list12[i];
-                    sArray12 = tempstring112.Split(charseparator12);  //对字符数组分割用split函数
-                    if(!chromosome.Contains(sArray12[0])&&int.TryParse(sArray12[0], out int chrom12)&&chrom12<23){
+                    string tempstring = (string)list[i];
+                    sArray = tempstring.Split(charseparator);  //对字符数组分割用split函数
+                    if(!chromosome.Contains(sArray[0])&&int.TryParse(sArray[0], out int chrom)&&chrom<23){
                     
-                        chromosome.Add(sArray12[0]);
+                        chromosome.Add(sArray[0]);
                     }
 
                 }
@@ -41,10 +41,10 @@ namespace InputDataFile
 
 
             }
-            catch (IOException e12)
+            catch (IOException e)
             {
                 Console.WriteLine("An IO exception has been thrown!");
-                Console.WriteLine(e12.ToString());
+                Console.WriteLine(e.ToString());
                 Console.ReadLine();
             }  
         }

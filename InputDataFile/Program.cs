@@ -507,32 +507,32 @@ namespace InputDataFile
                             ee.Reverse();
                             for (int tt = 0; tt < ee.Count; tt++)
                             {
-                                int temptttt = 0;
+                                int area = 0;
                                 for (int vv = 0; vv < ad.Count; vv++)
                                 {
                                     if ((double)ee[tt] == (double)ad[vv])
                                     {
-                                        temptttt = (int)ad2[vv];
+                                        area = (int)ad2[vv];
                                         break;
                                     }
                                 }
-                                if (!cz[wc].Contains(temptttt))
+                                if (!cz[wc].Contains(area))
                                 {
                                     cy[wc].Add((double)ee[tt]);
-                                    cz[wc].Add(temptttt);
+                                    cz[wc].Add(area);
                                     break;
                                 }
                             }
                         }
                     }
                 }
-                ArrayList fff=new ArrayList();
+                ArrayList fitted=new ArrayList();
                 for (int gg = 0; gg < numsav.Count; gg++)
                 {
                     Parmeter parP_sim = new Parmeter();
                     parP_sim.creatPar(cy[gg]);
-                    fff.Add((Int32)numsav[gg]);
-                    fff.Add(parP_sim);
+                    fitted.Add((Int32)numsav[gg]);
+                    fitted.Add(parP_sim);
                 }
                 for (int mmm = 0; mmm < cc.Count; mmm++)
                 {
@@ -541,11 +541,11 @@ namespace InputDataFile
 
                         int gt = ((shareInfo)cc[mmm]).sharePerson.Count;
                         Parmeter p0 = new Parmeter();
-                        for (int hh = 0; hh < fff.Count; hh += 2)
+                        for (int hh = 0; hh < fitted.Count; hh += 2)
                         {
 
-                            if ((int)fff[hh] == gt)
-                                p0 = (Parmeter)fff[hh + 1];
+                            if ((int)fitted[hh] == gt)
+                                p0 = (Parmeter)fitted[hh + 1];
                         }
 
                         NomalDis onep_sim = new NomalDis();
@@ -868,32 +868,32 @@ namespace InputDataFile
                             ee.Reverse();
                             for (int tt = 0; tt < ee.Count; tt++)
                             {
-                                int temptttt = 0;
+                                int area = 0;
                                 for (int vv = 0; vv < ad.Count; vv++)
                                 {
                                     if ((double)ee[tt] == (double)ad[vv])
                                     {
-                                        temptttt = (int)ad2[vv];
+                                        area = (int)ad2[vv];
                                         break;
                                     }
                                 }
-                                if (!cz[wc].Contains(temptttt))
+                                if (!cz[wc].Contains(area))
                                 {
                                     cy[wc].Add((double)ee[tt]);
-                                    cz[wc].Add(temptttt);
+                                    cz[wc].Add(area);
                                     break;
                                 }
                             }
                         }
                     }
                 }
-                ArrayList fff = new ArrayList();
+                ArrayList fitted = new ArrayList();
                 for (int gg = 0; gg < numsav.Count; gg++)
                 {
                     Parmeter parP_sim = new Parmeter();
                     parP_sim.creatPar(cy[gg]);
-                    fff.Add((Int32)numsav[gg]);
-                    fff.Add(parP_sim);
+                    fitted.Add((Int32)numsav[gg]);
+                    fitted.Add(parP_sim);
                 }
                 for (int mmm = 0; mmm < cc.Count; mmm++)
                 {
@@ -902,11 +902,11 @@ namespace InputDataFile
 
                         int gt = ((shareInfo)cc[mmm]).sharePerson.Count;
                         Parmeter p0 = new Parmeter();
-                        for (int hh = 0; hh < fff.Count; hh += 2)
+                        for (int hh = 0; hh < fitted.Count; hh += 2)
                         {
 
-                            if ((int)fff[hh] == gt)
-                                p0 = (Parmeter)fff[hh + 1];
+                            if ((int)fitted[hh] == gt)
+                                p0 = (Parmeter)fitted[hh + 1];
                         }
 
                         NomalDis onep_sim = new NomalDis();

@@ -163,14 +163,14 @@ namespace InputDataFile
         public void search(Inputdata x, double dd,int [,] Realcase,int flag,double single_cutoff,double pairwise_cutoff,String process_pattern,Phydis qq,String cut_pattern)
         {
             //由比較兩兩個人之間有沒有同質 可以得到一大區域的開頭與結尾位置
-            Compare_pairwise otudo = new Compare_pairwise();
-            otudo.search(x,Realcase, single_cutoff, pairwise_cutoff, process_pattern, flag, cut_pattern, qq);
+            Compare_pairwise pairwise = new Compare_pairwise();
+            pairwise.search(x,Realcase, single_cutoff, pairwise_cutoff, process_pattern, flag, cut_pattern, qq);
             PhyDis_PeoNum = new ArrayList();
             number_of_group = 0;
-            finalinfo = otudo.ShareRegion;
-            pairwise_num = otudo.ShareRegion.Count;
+            finalinfo = pairwise.ShareRegion;
+            pairwise_num = pairwise.ShareRegion.Count;
             //先把有相同的位置的人全部存到一個index內
-            List<Int32>[,] same = new List<Int32>[2, Realcase.GetUpperBound(1) + 1];//登革熱都是異功
+            List<Int32>[,] same = new List<Int32>[2, Realcase.GetUpperBound(1) + 1];
             for (int i = 0; i < Realcase.GetUpperBound(1) + 1; i++)
             {
                 same[0, i] = new List<int>();
@@ -178,22 +178,22 @@ namespace InputDataFile
                 
             }
             //將每個大區域的人依照所包含的位置儲存到它的位置去每個位置存兩個人一對大約有30萬個二位陣列
-            for (int i = 0; i < otudo.ShareRegion.Count; i++)
+            for (int i = 0; i < pairwise.ShareRegion.Count; i++)
             {
-                for (int j = 0; j <= ((shareInfo)otudo.ShareRegion[i]).startend.Count - 2; j = j + 2)
+                for (int j = 0; j <= ((shareInfo)pairwise.ShareRegion[i]).startend.Count - 2; j = j + 2)
                 {
-                    for (int k = ((shareInfo)otudo.ShareRegion[i]).startend[j]; k <= ((shareInfo)otudo.ShareRegion[i]).startend[j + 1]; k++)
+                    for (int k = ((shareInfo)pairwise.ShareRegion[i]).startend[j]; k <= ((shareInfo)pairwise.ShareRegion[i]).startend[j + 1]; k++)
                     {
                         {
-                            if (Realcase[((shareInfo)otudo.ShareRegion[i]).sharePerson[0], k] == 0 && Realcase[((shareInfo)otudo.ShareRegion[i]).sharePerson[1], k] == 0)
+                            if (Realcase[((shareInfo)pairwise.ShareRegion[i]).sharePerson[0], k] == 0 && Realcase[((shareInfo)pairwise.ShareRegion[i]).sharePerson[1], k] == 0)
                             {
-                                same[0, k].Add(((shareInfo)otudo.ShareRegion[i]).sharePerson[0]);
-                                same[0, k].Add(((shareInfo)otudo.ShareRegion[i]).sharePerson[1]);
+                                same[0, k].Add(((shareInfo)pairwise.ShareRegion[i]).sharePerson[0]);
+                                same[0, k].Add(((shareInfo)pairwise.ShareRegion[i]).sharePerson[1]);
                             }
-                            if (Realcase[((shareInfo)otudo.ShareRegion[i]).sharePerson[0], k] == 2 && Realcase[((shareInfo)otudo.ShareRegion[i]).sharePerson[1], k] == 2)
+                            if (Realcase[((shareInfo)pairwise.ShareRegion[i]).sharePerson[0], k] == 2 && Realcase[((shareInfo)pairwise.ShareRegion[i]).sharePerson[1], k] == 2)
                             {
-                            same[1, k].Add(((shareInfo)otudo.ShareRegion[i]).sharePerson[0]);
-                            same[1, k].Add(((shareInfo)otudo.ShareRegion[i]).sharePerson[1]);
+                            same[1, k].Add(((shareInfo)pairwise.ShareRegion[i]).sharePerson[0]);
+                            same[1, k].Add(((shareInfo)pairwise.ShareRegion[i]).sharePerson[1]);
                             }
                         }
                     }
@@ -286,9 +286,9 @@ namespace InputDataFile
                                     //i是大區塊，sharePerson[j]第j個人，sharePerson[k]第k個人可以組成兩兩比對
                                     //當兩兩比對得出的人都是多人檢查的人，則為同一個
 
-                                    for (int h = 0; h < otudo.ShareRegion.Count; h++)
+                                    for (int h = 0; h < pairwise.ShareRegion.Count; h++)
                                         //所有兩兩比對的區塊，包含第j個人跟第k個人且兩人比對的區間包含多人比對的區間頭尾是這兩人的共同區域
-                                        if (((shareInfo)otudo.ShareRegion[h]).sharePerson[0] == ((shareInfo)finalinfo[i]).sharePerson[j] && ((shareInfo)otudo.ShareRegion[h]).sharePerson[1] == ((shareInfo)finalinfo[i]).sharePerson[k] && ((shareInfo)otudo.ShareRegion[h]).startend[0] <= ((shareInfo)finalinfo[i]).startend[0] && ((shareInfo)otudo.ShareRegion[h]).startend[1] >= ((shareInfo)finalinfo[i]).startend[1])
+                                        if (((shareInfo)pairwise.ShareRegion[h]).sharePerson[0] == ((shareInfo)finalinfo[i]).sharePerson[j] && ((shareInfo)pairwise.ShareRegion[h]).sharePerson[1] == ((shareInfo)finalinfo[i]).sharePerson[k] && ((shareInfo)pairwise.ShareRegion[h]).startend[0] <= ((shareInfo)finalinfo[i]).startend[0] && ((shareInfo)pairwise.ShareRegion[h]).startend[1] >= ((shareInfo)finalinfo[i]).startend[1])
                                         {
                                             if (people.IndexOf(((shareInfo)finalinfo[i]).sharePerson[j]) == -1)
                                             {
@@ -487,12 +487,12 @@ namespace InputDataFile
                     double apr = 0;
                     int id = ((shareInfo)finalinfo[i]).sharePerson[j];
                     //每個人都囊括在一個區塊中而 尋找你所在的區塊 之後會用 start 和 end 來填補上面每個人所在的區塊
-                    for (int k = 0; k < otudo.Extend[id].Count; k++)
+                    for (int k = 0; k < pairwise.Extend[id].Count; k++)
                     {
-                        if ((int)otudo.Extend[id][k] <= ((shareInfo)finalinfo[i]).startend[0] && (int)otudo.Extend[id][k + 1] >= ((shareInfo)finalinfo[i]).startend[0])
+                        if ((int)pairwise.Extend[id][k] <= ((shareInfo)finalinfo[i]).startend[0] && (int)pairwise.Extend[id][k + 1] >= ((shareInfo)finalinfo[i]).startend[0])
                         {
-                            start = (int)otudo.Extend[id][k];
-                            end = (int)otudo.Extend[id][k + 1];
+                            start = (int)pairwise.Extend[id][k];
+                            end = (int)pairwise.Extend[id][k + 1];
 
 
                         }
@@ -505,31 +505,31 @@ namespace InputDataFile
                     {
                         if (s < Realcase.GetUpperBound(1) - 1)
                         {
-                            EM useer = new EM();
-                            useer.EmInfer(s, flag, x, ((shareInfo)finalinfo[i]).sharePerson[j]);
+                            EM em = new EM();
+                            em.EmInfer(s, flag, x, ((shareInfo)finalinfo[i]).sharePerson[j]);
 
-                            if (useer.PAB != 0)
-                                Parameter = useer.PAB / (useer.PAB + useer.PAb);
+                            if (em.PAB != 0)
+                                Parameter = em.PAB / (em.PAB + em.PAb);
                             else
-                                if (useer.PAB == 0)
-                                Parameter = dd / (useer.PAB + useer.PAb);
-                            if (useer.PAb != 0)
-                                Parameter1 = useer.PAb / (useer.PAB + useer.PAb);
+                                if (em.PAB == 0)
+                                Parameter = dd / (em.PAB + em.PAb);
+                            if (em.PAb != 0)
+                                Parameter1 = em.PAb / (em.PAB + em.PAb);
                             else
 
-                                if (useer.PAb == 0)
-                                    Parameter1 = dd / (useer.PAB + useer.PAb);
-                            if (useer.PaB != 0)
-                                Parameter2 = useer.PaB / (useer.PaB + useer.Pab);
+                                if (em.PAb == 0)
+                                    Parameter1 = dd / (em.PAB + em.PAb);
+                            if (em.PaB != 0)
+                                Parameter2 = em.PaB / (em.PaB + em.Pab);
                             else
-                                if (useer.PaB == 0)
-                                    Parameter2 = dd / (useer.PaB + useer.Pab);
+                                if (em.PaB == 0)
+                                    Parameter2 = dd / (em.PaB + em.Pab);
 
-                            if (useer.Pab != 0)
-                                Parameter3 = useer.Pab / (useer.PaB + useer.Pab);
+                            if (em.Pab != 0)
+                                Parameter3 = em.Pab / (em.PaB + em.Pab);
                             else
-                                if (useer.Pab == 0)
-                                    Parameter3 = dd / (useer.PaB + useer.Pab);
+                                if (em.Pab == 0)
+                                    Parameter3 = dd / (em.PaB + em.Pab);
                             if ((Realcase[((shareInfo)finalinfo[i]).sharePerson[j], s] == 0) && (Realcase[((shareInfo)finalinfo[i]).sharePerson[j], s+1] == 0))
                             {
                                 apr -= Math.Log10(Parameter);                                                       //BB
