@@ -218,7 +218,7 @@ namespace InputDataFile
                                 k--;
                             }
                             else
-                                break; ;
+                                break;
 
                             k++;
 
@@ -241,7 +241,7 @@ namespace InputDataFile
                                 k--;
                             }
                             else
-                                break; ;
+                                break;
 
                             k++;
 

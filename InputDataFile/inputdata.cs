@@ -123,7 +123,7 @@ namespace InputDataFile
 
                 ArrayList peocase = new ArrayList();
                 ArrayList names = new ArrayList(); //peoname in the order of caseData
-                int h1 = 0, h2, h3 = 0; ;
+                int h1 = 0, h2, h3 = 0;
                 for (h1 = 0; h1 <= caseData_temp.GetUpperBound(0); h1++)
                 {
                     if (!(peocase.Contains(h1)))
